@@ -20,9 +20,7 @@ public class DialogueCharacterBubbleBase_RichText : DialogueCharacterBubbleBase
         while (count < length) {
             count++;
             textUI.text = str.RichTextSubString(count);
-            // Indexes the raw string, so with tags present this may not be the character just
-            // revealed.
-            var cara = str[(count-1)];
+            var cara = System.Text.RegularExpressions.Regex.Replace(str, "<[^>]*>", "")[count - 1];
             yield return new WaitForSeconds(printerDelay);
             // Commas and similar pause five delays extra; sentence ends pause ten.
             if (",-:;".Contains(cara)) yield return new WaitForSeconds(printerDelay * 5);

@@ -34,7 +34,7 @@ public class DialogueCharacterBubble_Animated_Audible : DialogueCharacterBubble_
         while (count < length) {
             count++;
             textUI.text = str.RichTextSubString(count);
-            var cara = str[(count-1)];
+            var cara = System.Text.RegularExpressions.Regex.Replace(str, "<[^>]*>", "")[count - 1];
             PlayPrinterSound();
             // Counter carries over between phrases, so the sound rhythm continues across them.
             ++_countingLetters;
