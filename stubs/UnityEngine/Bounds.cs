@@ -24,24 +24,5 @@ namespace UnityEngine
             Vector3 hi = max;
             return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
         }
-
-        public bool Intersects(Bounds b)
-        {
-            Vector3 lo = min;
-            Vector3 hi = max;
-            Vector3 blo = b.min;
-            Vector3 bhi = b.max;
-            return lo.x <= bhi.x && hi.x >= blo.x && lo.y <= bhi.y && hi.y >= blo.y && lo.z <= bhi.z && hi.z >= blo.z;
-        }
-
-        public void Encapsulate(Vector3 p)
-        {
-            Vector3 lo = min;
-            Vector3 hi = max;
-            lo = new Vector3(Mathf.Min(lo.x, p.x), Mathf.Min(lo.y, p.y), Mathf.Min(lo.z, p.z));
-            hi = new Vector3(Mathf.Max(hi.x, p.x), Mathf.Max(hi.y, p.y), Mathf.Max(hi.z, p.z));
-            m_Center = (lo + hi) * 0.5f;
-            m_Extents = (hi - lo) * 0.5f;
-        }
     }
 }

@@ -129,19 +129,6 @@ namespace UnityEngine
             }
         }
 
-        public Matrix4x4 transpose
-        {
-            get
-            {
-                Matrix4x4 r = zero;
-                for (int i = 0; i < 4; i++)
-                {
-                    r.SetRow(i, GetColumn(i));
-                }
-                return r;
-            }
-        }
-
         public Quaternion rotation => Quaternion.LookRotation(GetColumn(2), GetColumn(1));
 
         public Vector3 lossyScale => new Vector3(((Vector3)GetColumn(0)).magnitude, ((Vector3)GetColumn(1)).magnitude, ((Vector3)GetColumn(2)).magnitude);
@@ -153,15 +140,6 @@ namespace UnityEngine
             m.SetColumn(1, m.GetColumn(1) * s.y);
             m.SetColumn(2, m.GetColumn(2) * s.z);
             m.SetColumn(3, new Vector4(pos.x, pos.y, pos.z, 1f));
-            return m;
-        }
-
-        public static Matrix4x4 Translate(Vector3 v)
-        {
-            Matrix4x4 m = identity;
-            m.m03 = v.x;
-            m.m13 = v.y;
-            m.m23 = v.z;
             return m;
         }
 

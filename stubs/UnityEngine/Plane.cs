@@ -19,6 +19,5 @@ namespace UnityEngine
         }
 
         public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(normal, point) + distance;
-        public bool GetSide(Vector3 point) => GetDistanceToPoint(point) > 0f;
     }
 }

@@ -104,10 +104,5 @@ namespace UnityEngine
         {
             return worldToLocalMatrix.MultiplyPoint3x4(point);
         }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
     }
 }

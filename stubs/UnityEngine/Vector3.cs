@@ -55,8 +55,6 @@ namespace UnityEngine
         public static Vector3 left => new Vector3(-1f, 0f, 0f);
         public static Vector3 right => new Vector3(1f, 0f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
-        public static Vector3 back => new Vector3(0f, 0f, -1f);
-
         public float sqrMagnitude => x * x + y * y + z * z;
         public float magnitude => Mathf.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized => Normalize(this);
@@ -115,38 +113,6 @@ namespace UnityEngine
                 axis = Cross(da, Mathf.Abs(da.x) < 0.9f ? right : up);
             }
             return Quaternion.AngleAxis(Mathf.Acos(dot) * Mathf.Rad2Deg * t, axis) * da * Mathf.LerpUnclamped(la, lb, t);
-        }
-
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            Vector3 d = target - current;
-            float sq = d.sqrMagnitude;
-            if (sq == 0f || (maxDistanceDelta >= 0f && sq <= maxDistanceDelta * maxDistanceDelta))
-            {
-                return target;
-            }
-            return current + d / Mathf.Sqrt(sq) * maxDistanceDelta;
-        }
-
-        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-        {
-            float sq = Dot(onNormal, onNormal);
-            return sq < Mathf.Epsilon ? zero : onNormal * (Dot(vector, onNormal) / sq);
-        }
-
-        public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal)
-        {
-            return vector - Project(vector, planeNormal);
-        }
-
-        public static float Angle(Vector3 from, Vector3 to)
-        {
-            float denom = Mathf.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-            if (denom < 1e-15f)
-            {
-                return 0f;
-            }
-            return Mathf.Acos(Mathf.Clamp(Dot(from, to) / denom, -1f, 1f)) * Mathf.Rad2Deg;
         }
 
         public override bool Equals(object other) => other is Vector3 v && x == v.x && y == v.y && z == v.z;
