@@ -8,104 +8,104 @@ using static GameScene;
 
 public class PuzzleTests
 {
-    private readonly GameScene scene = new();
-    private readonly Portal portal = Part<Portal>("active", false);
-    private readonly DialogueGraphController dialogue = Make<DialogueGraphController>();
+    private readonly GameScene _scene = new();
+    private readonly Portal _portal = Part<Portal>("active", false);
+    private readonly DialogueGraphController _dialogue = Make<DialogueGraphController>();
 
-    public PuzzleTests() => scene.Inject(portal.gameObject);
+    public PuzzleTests() => _scene.Inject(_portal.gameObject);
 
     [Fact]
     public void LightingTheCandleCompletesTheAltar()
     {
-        var altar = Part<CandleAltar>("amountRequired", 2, "portal", portal);
+        var altar = Part<CandleAltar>("amountRequired", 2, "portal", _portal);
         var candle = Candle(altar, 2);
-        Interact(scene, candle.Toggle);
-        Assert.True(Playing(candle) && Playing(altar) && Activated(portal));
-        Assert.Equal(true, dialogue.GetVariableValue("%PF_CANDLE_SOLVED%"));
+        Interact(_scene, candle.Toggle);
+        Assert.True(Playing(candle) && Playing(altar) && Activated(_portal));
+        Assert.Equal(true, _dialogue.GetVariableValue("%PF_CANDLE_SOLVED%"));
     }
 
     [Fact]
     public void AltarNeedsTheExactTotalOfLitCandles()
     {
-        var altar = Part<CandleAltar>("amountRequired", 3, "portal", portal);
+        var altar = Part<CandleAltar>("amountRequired", 3, "portal", _portal);
         var (small, large) = (Candle(altar, 2), Candle(altar, 3));
-        scene.Load();
+        _scene.Load();
         small.Toggle();
         large.Toggle();
-        Assert.False(Activated(portal));
+        Assert.False(Activated(_portal));
         small.Toggle();
-        Assert.True(Activated(portal));
+        Assert.True(Activated(_portal));
     }
 
     [Fact]
     public void TurningOnTheLastSphereCompletesTheGate()
     {
-        var gate = Part<LogicGate>("portal", portal);
+        var gate = Part<LogicGate>("portal", _portal);
         var (first, last) = (Sphere(gate, true), Sphere(gate, false));
-        Interact(scene, (UnityAction)last.Toggle + gate.UpdateState);
-        Assert.True(Activated(portal) && gate.GetComponent<AudioSource>().isPlaying && first.GetComponent<ParticleSystem>().isPlaying);
+        Interact(_scene, (UnityAction)last.Toggle + gate.UpdateState);
+        Assert.True(Activated(_portal) && gate.GetComponent<AudioSource>().isPlaying && first.GetComponent<ParticleSystem>().isPlaying);
     }
 
     [Fact]
     public void GateNeedsAllSpheresOnThenFrozenOnesIgnoreToggles()
     {
-        var gate = Part<LogicGate>("portal", portal);
+        var gate = Part<LogicGate>("portal", _portal);
         var (first, last) = (Sphere(gate, true), Sphere(gate, false));
-        scene.Load();
+        _scene.Load();
         gate.UpdateState();
-        Assert.False(Activated(portal));
+        Assert.False(Activated(_portal));
         last.Toggle();
         gate.UpdateState();
         first.Toggle();
         Engine.Run(1f);
-        Assert.True(Activated(portal) && first.Active && first.transform.localScale == Vector3.one);
+        Assert.True(Activated(_portal) && first.Active && first.transform.localScale == Vector3.one);
     }
 
     [Fact]
     public void TurningTheRingIntoPlaceActivatesTheMap()
     {
-        var map = Part<AstronomicalMap>("requiredAmount", 1, "portal", portal);
+        var map = Part<AstronomicalMap>("requiredAmount", 1, "portal", _portal);
         var ring = Ring(map);
-        Interact(scene, ring.Rotate);
+        Interact(_scene, ring.Rotate);
         Assert.True(ring.transform.localRotation == Quaternion.Euler(0f, 90f, 0f) && ring.GetComponent<AudioSource>().isPlaying
-            && Playing(map) && Activated(map) && Activated(portal));
+            && Playing(map) && Activated(map) && Activated(_portal));
     }
 
     [Fact]
     public void RingIgnoresRotateMidTweenAndOnceTheMapIsActive()
     {
-        var map = Part<AstronomicalMap>("requiredAmount", 2, "portal", portal);
+        var map = Part<AstronomicalMap>("requiredAmount", 2, "portal", _portal);
         var (first, second) = (Ring(map), Ring(map));
-        scene.Load();
+        _scene.Load();
         first.Rotate();
         first.Rotate();
         Engine.Run(1f);
         second.Rotate();
         first.Rotate();
         Engine.Run(1f);
-        Assert.True(Activated(portal) && first.transform.localRotation == Quaternion.Euler(0f, 90f, 0f));
+        Assert.True(Activated(_portal) && first.transform.localRotation == Quaternion.Euler(0f, 90f, 0f));
     }
 
     [Fact]
     public void ButtonsPressedInTurnActivateTheTheatre()
     {
-        var theatre = Part<Theatre>("portal", portal);
+        var theatre = Part<Theatre>("portal", _portal);
         var actors = Actors(theatre);
-        Interact(scene, actors[0].Add);
+        Interact(_scene, actors[0].Add);
         foreach (var actor in actors.Skip(1))
             actor.Add();
         Engine.Run(3f);
-        Assert.True(Activated(portal) && theatre.GetComponent<AudioSource>().isPlaying
+        Assert.True(Activated(_portal) && theatre.GetComponent<AudioSource>().isPlaying
             && theatre.GetComponent<Renderer>().sharedMaterial.GetFloat(Shader.PropertyToID("_Intensity")) == 1f);
-        Assert.Equal(true, dialogue.GetVariableValue("%DM_THEATRE_ACTIVATED%"));
+        Assert.Equal(true, _dialogue.GetVariableValue("%DM_THEATRE_ACTIVATED%"));
     }
 
     [Fact]
     public void WrongTheatreOrderRaisesEveryButtonForAnotherTry()
     {
-        var theatre = Part<Theatre>("portal", portal);
+        var theatre = Part<Theatre>("portal", _portal);
         var actors = Actors(theatre);
-        scene.Load();
+        _scene.Load();
         foreach (var index in new[] { 1, 0, 2, 3 })
             actors[index].Add();
         Engine.Run(1f);
@@ -113,14 +113,14 @@ public class PuzzleTests
         foreach (var actor in actors)
             actor.Add();
         Engine.Run(1f);
-        Assert.True(Activated(portal));
+        Assert.True(Activated(_portal));
     }
 
     [Fact]
     public void StatueTogglesTheBridgesCollidersAndFade()
     {
         var statue = Statue(out var bridges);
-        Interact(scene, statue.Activate);
+        Interact(_scene, statue.Activate);
         Assert.True(Playing(statue) && Shown(bridges[0]) == (false, 0f) && Shown(bridges[1]) == (true, 1f));
     }
 
@@ -128,7 +128,7 @@ public class PuzzleTests
     public void StatueActivatedTwiceMidTurnTogglesTheBridgesOnce()
     {
         var statue = Statue(out var bridges);
-        scene.Load();
+        _scene.Load();
         statue.Activate();
         statue.Activate();
         Engine.Run(1f);
@@ -141,7 +141,7 @@ public class PuzzleTests
         var down = Make<Transform>("Down");
         down.localRotation = Quaternion.Euler(60f, 0f, 0f);
         var lever = Part<LeverAnimation>("leverUp", Make<Transform>("Up"), "leverDown", down);
-        Interact(scene, lever.Toggle);
+        Interact(_scene, lever.Toggle);
         Assert.Equal(down.localRotation, lever.transform.localRotation);
         lever.Toggle();
         Engine.Run(1f);
