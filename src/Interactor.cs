@@ -33,8 +33,8 @@ public class Interactor : MonoBehaviour
             return;
         }
 
-        // Still on the same collider: skip the lookup and cursor update.
-        if (_canInteract && detectedHit.collider == _hit.collider)
+        // Still on the same collider while it is active: skip the lookup and cursor update.
+        if (_canInteract && detectedHit.collider == _hit.collider && _interactable.Active)
         {
             return;
         }
@@ -43,9 +43,10 @@ public class Interactor : MonoBehaviour
         // Every collider on interactionLayers is expected to carry an AbstractInteractable; the
         // next line reads it without a null check.
         _interactable = detectedHit.collider.GetComponent<AbstractInteractable>();
-        // An inactive target leaves _canInteract unchanged and sets no cursor.
+        // An inactive target resets the cursor and target, as looking at nothing does.
         if (!_interactable.Active)
         {
+            Reset();
             return;
         }
         _canInteract = true;

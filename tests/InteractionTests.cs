@@ -26,6 +26,13 @@ public class InteractionTests
         Tap(scene);
         Tap(scene);
         Assert.Equal(("hand", "Open", 1), (image.sprite.name, text.text, calls));
+
+        door.SetActiveState(false);
+        Engine.Frame();
+        Assert.Equal(("dot", ""), (image.sprite.name, text.text));
+        door.SetActiveState(true);
+        Engine.Frame();
+        Assert.Equal(("hand", "Open"), (image.sprite.name, text.text));
     }
 
     [Fact]
