@@ -16,11 +16,12 @@ public class DialogueCharacterBubbleBase_RichText : DialogueCharacterBubbleBase
         var count = 0;
         var length = textData.Phrase.RichTextLength();
         var str = textData.Phrase;
+        var visibleText = System.Text.RegularExpressions.Regex.Replace(str, "<[^>]*>", "");
         textUI.text = "";
         while (count < length) {
             count++;
             textUI.text = str.RichTextSubString(count);
-            var cara = System.Text.RegularExpressions.Regex.Replace(str, "<[^>]*>", "")[count - 1];
+            var cara = visibleText[count - 1];
             yield return new WaitForSeconds(printerDelay);
             // Commas and similar pause five delays extra; sentence ends pause ten.
             if (",-:;".Contains(cara)) yield return new WaitForSeconds(printerDelay * 5);

@@ -30,11 +30,12 @@ public class DialogueCharacterBubble_Animated_Audible : DialogueCharacterBubble_
         var count = 0;
         var length = textData.Phrase.RichTextLength();
         var str = textData.Phrase;
+        var visibleText = System.Text.RegularExpressions.Regex.Replace(str, "<[^>]*>", "");
         textUI.text = "";
         while (count < length) {
             count++;
             textUI.text = str.RichTextSubString(count);
-            var cara = System.Text.RegularExpressions.Regex.Replace(str, "<[^>]*>", "")[count - 1];
+            var cara = visibleText[count - 1];
             PlayPrinterSound();
             // Counter carries over between phrases, so the sound rhythm continues across them.
             ++_countingLetters;
