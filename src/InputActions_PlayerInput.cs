@@ -4,11 +4,21 @@ using UnityEngine.InputSystem;
 /// The game's input actions, as Unity generates them from the input actions asset: one map per
 /// purpose, each action a member.
 /// </summary>
-public class InputActions_PlayerInput
+public class InputActions_PlayerInput : System.IDisposable
 {
     public readonly PlayerMovementActions PlayerMovement = new PlayerMovementActions();
     public readonly PlayerInteractionActions PlayerInteraction = new PlayerInteractionActions();
     public readonly PlayerUIActions PlayerUI = new PlayerUIActions();
+
+    /// <summary>
+    /// Releases the actions as destroying the generated asset does: every map is disabled.
+    /// </summary>
+    public void Dispose()
+    {
+        PlayerMovement.Disable();
+        PlayerInteraction.Disable();
+        PlayerUI.Disable();
+    }
 
     public class PlayerMovementActions : InputActionMap
     {

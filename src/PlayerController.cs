@@ -49,8 +49,9 @@ public class PlayerController : MonoBehaviour
 
     private void OnDestroy()
     {
-        // After disabling input, the cursor is left locked and hidden.
+        // After disabling input and disposing the actions, the cursor is left locked and hidden.
         DisableInput();
+        PlayerInputs.Dispose();
         Cursor.lockState = CursorLockMode.Locked;
         Cursor.visible = false;
     }

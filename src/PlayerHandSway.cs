@@ -41,7 +41,7 @@ public class PlayerHandSway : MonoBehaviour
         var crossairSway = new Vector3(sway.y, sway.x, 0) * 10f;
         var targetCrosshairPosition = initialCrosshairPosition + crossairSway;
 
-        crosshair.localPosition = Vector3.Slerp(crosshair.localPosition,
+        crosshair.localPosition = Vector3.Lerp(crosshair.localPosition,
             targetCrosshairPosition, Time.deltaTime * (smooth * 0.5f));
     }
 }

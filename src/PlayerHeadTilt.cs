@@ -4,7 +4,7 @@ using VContainer;
 
 /// <summary>
 /// Rolls the target around z against sideways input, easing from the angles captured when the press
-/// began.
+/// began or ended.
 /// </summary>
 public class PlayerHeadTilt : MonoBehaviour
 {
@@ -39,7 +39,7 @@ public class PlayerHeadTilt : MonoBehaviour
         // Pressing right (x = 1) gives a roll of -sideTiltAmount; pressing left gives the opposite
         // sign.
         var toAngle = new Vector3(_originAngles.x, _originAngles.y, sideTiltAmount * -_moveDirection.x);
-        target.localEulerAngles = Vector3.Lerp(_originAngles, toAngle, _smoothTimer);
+        target.localEulerAngles = new Vector3(_originAngles.x, _originAngles.y, Mathf.LerpAngle(_originAngles.z, toAngle.z, _smoothTimer));
     }
 
     private void OnDestroy()
@@ -67,6 +67,7 @@ public class PlayerHeadTilt : MonoBehaviour
         {
             _moveDirection = Vector2.zero;
             _smoothTimer = 0;
+            _originAngles = target.localEulerAngles;
         }
     }
 }

@@ -53,6 +53,7 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
     private void Awake()
     {
         portalCam.enabled = false;
+        _currentLinkedPortal = linkedPortal;
         
         if (active)
             Activate();
@@ -135,12 +136,13 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
         
         doorCloseSound.Play();
         
-        // Both screens on this side are hidden whichever side the player left by.
+        // Both screens on each side are hidden whichever side the player left by.
         HideTexture(screenDisable);
         HideTexture(screenEnable);
         
         EndRender();
         
+        linkedPortal?.HideTexture(screenDisable);
         linkedPortal?.HideTexture(screenEnable);
         linkedPortal?.EndRender();
     }
@@ -156,8 +158,9 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
         if (screen == null)
             return;
         
-        // The current fade is read so a tween started mid-fade continues from the shown value
-        // instead of jumping.
+        // A running fade is stopped and its current value read, so a tween started mid-fade
+        // continues from the shown value instead of jumping.
+        Tween.StopAll(screen.material);
         var opacity = screen.material.GetFloat(PortalFade);
 
         if (fadeTime <= 0f)
@@ -166,9 +169,9 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
         }
         else
         {
-            Tween.Custom(opacity, 1f, fadeTime, value =>
+            Tween.Custom(screen.material, opacity, 1f, fadeTime, (material, value) =>
             {
-                screen.material.SetFloat(PortalFade, value);
+                material.SetFloat(PortalFade, value);
             });
         }
 
@@ -183,6 +186,7 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
         if (!doorHinge.gameObject.activeInHierarchy)
             return;
 
+        Tween.StopAll(doorHinge);
         Tween.LocalRotation(doorHinge, doorHingeRotated.localRotation, fadeTime);
     }
 
@@ -197,6 +201,7 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
         if (screen == null)
             return;
         
+        Tween.StopAll(screen.material);
         var opacity = screen.material.GetFloat(PortalFade);
 
         if (fadeTime <= 0f)
@@ -205,15 +210,16 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
         }
         else
         {
-            Tween.Custom(opacity, 0f, fadeTime, value =>
+            Tween.Custom(screen.material, opacity, 0f, fadeTime, (material, value) =>
             {
-                screen.material.SetFloat(PortalFade, value);
+                material.SetFloat(PortalFade, value);
             });
         }
 
         if (!doorHinge.gameObject.activeInHierarchy)
             return;
 
+        Tween.StopAll(doorHinge);
         Tween.LocalRotation(doorHinge, Quaternion.identity, fadeTime);
     }
 

@@ -19,7 +19,7 @@ public class PortalTransporter : MonoBehaviour, ITriggerEnterHandler, ITriggerEx
     /// </summary>
     private void LateUpdate()
     {
-        if (_currentTraveller is null)
+        if (_currentTraveller == null)
             return;
         
         if (_linkedPortal is null)

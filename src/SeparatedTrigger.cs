@@ -41,8 +41,9 @@ public class SeparatedTrigger : MonoBehaviour
     {
         bool valid = false;
 
-        // These flags are only ever set to true here. They mirror which interfaces the assigned
-        // handler supports.
+        // The flags are cleared, then set here to mirror which interfaces the assigned handler
+        // supports.
+        enterHandling = exitHandling = false;
         if (handler is ITriggerEnterHandler)
         {
             enterHandling = true;

@@ -22,19 +22,21 @@ public class TransitionController : MonoBehaviour
     {
         // Over 3 seconds, MasterMuffle rises 0 to 7000 and MasterVolume goes -50 to 0. This undoes
         // what PlayTransitionIn applies.
-        Tween.Custom(0, 7000f, 3f, (float val) =>
+        Tween.Custom(audioMixer, 0, 7000f, 3f, (mixer, val) =>
         {
-            audioMixer.SetFloat("MasterMuffle", val);
+            mixer.SetFloat("MasterMuffle", val);
         });
 
-        Tween.Custom(-50f, 0f, 3f, (float val) =>
+        Tween.Custom(audioMixer, -50f, 0f, 3f, (mixer, val) =>
         {
-            audioMixer.SetFloat("MasterVolume", val);
+            mixer.SetFloat("MasterVolume", val);
         });
     }
 
     public void PlayTransitionIn(string sceneName)
     {
+        // A fade-up still running from Start is stopped, so it does not fight the fade-out.
+        Tween.StopAll(audioMixer);
         Tween.Custom(7000f, 0f, 3f, (float val) =>
         {
             audioMixer.SetFloat("MasterMuffle", val);

@@ -22,6 +22,7 @@ public class WorldAtmosphereController : MonoBehaviour
         // The fog volume is enabled here, before the first config is applied.
         fogVolume.SetActive(true);
         ChangeAtmosphere(startConfig.SunColor, startConfig.FogStartDistance, startConfig.FogDensity, startConfig.ambienceVolume);
+        UpdateFog();
         ChangeAmbienceAudioClip(startConfig.ambienceSound);
     }
 

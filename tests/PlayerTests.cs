@@ -191,6 +191,8 @@ public class PlayerTests
         Assert.Equal(2f, hands.transform.localEulerAngles.y, 1);
         Assert.Equal(20f, crosshair.localPosition.x, 0);
         _scene.Inputs.PlayerMovement.Movement.Release();
+        Engine.Run(0.1f);
+        Assert.Equal(357f, head.localEulerAngles.z, 0);
         Engine.Run(1f);
         Assert.Equal(0f, joint.localPosition.x, 3);
     }

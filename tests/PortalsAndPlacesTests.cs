@@ -29,6 +29,9 @@ public class PortalsAndPlacesTests
         Assert.Equal(Quaternion.identity, Read<Transform>(a, "doorHinge").localRotation);
         Assert.True(Read<AudioSource>(a, "doorCloseSound").isPlaying);
         Assert.False(camera.enabled);
+        Place(scene, 0f, 4f, 0.6f);
+        Place(scene, 0f, 7f, 0.6f);
+        Assert.Equal(0f, Fade(b, "screenBack"));
     }
 
     [Fact]
@@ -47,6 +50,11 @@ public class PortalsAndPlacesTests
         Place(scene, 0f, 5.1f, 0.02f);
         Near(new Vector3(19.9f, 1f, 0f), scene.Player.transform.position);
         Assert.Equal(270f, scene.Player.transform.eulerAngles.y, 1);
+        var crate = new GameObject("Crate", typeof(Rigidbody), typeof(BoxCollider), typeof(PortalTraveller));
+        crate.transform.position = new Vector3(0f, 1.5f, 4.6f);
+        Engine.Frame();
+        Object.Destroy(crate);
+        Engine.Run(0.04f);
     }
 
     [Fact]

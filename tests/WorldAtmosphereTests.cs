@@ -5,7 +5,7 @@ using Xunit;
 public class WorldAtmosphereTests
 {
     [Fact]
-    public void StartAppliesTheStartConfigUpdateFogPushesItAndOnlyANewClipRestartsTheAmbience()
+    public void StartAppliesAndPushesTheStartConfigAndOnlyANewClipRestartsTheAmbience()
     {
         var scene = new GameScene();
         var wind = new AudioClip();
@@ -20,7 +20,6 @@ public class WorldAtmosphereTests
         scene.With(atmosphere, "worldAtmosphereController").Load();
         Assert.True(fog.gameObject.activeSelf && sun.color == Color.red);
         Assert.True(ambience.isPlaying && ambience.clip == wind && ambience.volume == 0.5f);
-        atmosphere.UpdateFog();
         Assert.Equal(30f, fog.fogMaterial.GetFloat("_DistantFogStartDistance"));
         Assert.Equal(0.4f, fog.fogMaterial.GetFloat("_DistantFogDistanceDensity"));
 

@@ -43,6 +43,11 @@ namespace PrimeTween
             return Start(null, startValue, endValue, duration, ease, Mathf.LerpUnclamped, onValueChange);
         }
 
+        public static Tween Custom<T>(T target, float startValue, float endValue, float duration, Action<T, float> onValueChange, Ease ease = Ease.Default) where T : class
+        {
+            return Start(target, startValue, endValue, duration, ease, Mathf.LerpUnclamped, value => onValueChange(target, value));
+        }
+
         public static Tween LocalPosition(Transform target, Vector3 endValue, float duration, Ease ease = Ease.Default)
         {
             return Start(target, target.localPosition, endValue, duration, ease, Vector3.LerpUnclamped, v => target.localPosition = v);

@@ -1,10 +1,11 @@
-// Stand-in for UnityEngine.Component (Unity's engine is not available here): a part of a GameObject.
+// Stand-in for UnityEngine.Component (Unity's engine is not available here): a part of a GameObject;
+// a destroyed one throws on transform access, as in the engine.
 namespace UnityEngine
 {
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform => gameObject.transform;
+        public Transform transform => _destroyed ? throw new System.InvalidOperationException(GetType().Name + " has been destroyed") : gameObject.transform;
 
         public string tag
         {

@@ -70,10 +70,11 @@ namespace UnityEngine
 
         private static void Notify((Collider body, Collider trigger) pair, string message)
         {
-            if (pair.trigger)
-                Engine.SendToObject(pair.trigger.gameObject, message, pair.body);
-            if (pair.body)
-                Engine.SendToObject(pair.body.gameObject, message, pair.trigger);
+            // As in the engine, a contact with a destroyed collider ends without a message.
+            if (!pair.trigger || !pair.body)
+                return;
+            Engine.SendToObject(pair.trigger.gameObject, message, pair.body);
+            Engine.SendToObject(pair.body.gameObject, message, pair.trigger);
         }
 
         private static void PushOut(Rigidbody body, Bounds own, Bounds solid)
