@@ -10,14 +10,14 @@ public class FollowCurve : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHand
     
     [SerializeField] private List<InvisibleObject> followers;
 
-    [HeaderAttribute("Curves")]
+    [Header("Curves")]
     [SerializeField] private float curveStrength = 1f;
     [SerializeField] private float rotationStrength = 1f;
     [SerializeField] private AnimationCurve curveX;
     [SerializeField] private AnimationCurve curveY;
     [SerializeField] private AnimationCurve curveZ;
     
-    [HeaderAttribute("Animation")]
+    [Header("Animation")]
     [SerializeField] private float intervalTime = 0.5f;
     private float _intervalTimer;
 
@@ -84,9 +84,9 @@ public class FollowCurve : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHand
         {
             // Curves are sampled over 0 up to just below 1 and scaled by curveStrength to offset
             // each point from the straight line.
-            var xOffset = curveX.Evaluate((float)i / (float)amountOfObjects) * curveStrength;
-            var yOffset = curveY.Evaluate((float)i / (float)amountOfObjects) * curveStrength;
-            var zOffset = curveZ.Evaluate((float)i / (float)amountOfObjects) * curveStrength;
+            var xOffset = curveX.Evaluate((float)i / amountOfObjects) * curveStrength;
+            var yOffset = curveY.Evaluate((float)i / amountOfObjects) * curveStrength;
+            var zOffset = curveZ.Evaluate((float)i / amountOfObjects) * curveStrength;
 
             var pos = point1.localPosition + (direction.normalized) * (stepDistance * (i + 1));
             pos.x += xOffset;
@@ -147,9 +147,9 @@ public class FollowCurve : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHand
         for (int i = 0; i < amountOfObjects; i++)
         {
             var pos = point1.localPosition + (direction.normalized) * (stepDistance * (i + 1));
-            pos.x += curveX.Evaluate((float)i / (float)amountOfObjects) * curveStrength;
-            pos.y += curveY.Evaluate((float)i / (float)amountOfObjects) * curveStrength;
-            pos.z += curveZ.Evaluate((float)i / (float)amountOfObjects) * curveStrength;
+            pos.x += curveX.Evaluate((float)i / amountOfObjects) * curveStrength;
+            pos.y += curveY.Evaluate((float)i / amountOfObjects) * curveStrength;
+            pos.z += curveZ.Evaluate((float)i / amountOfObjects) * curveStrength;
             
             // Points are local to this transform, so they are converted to world space for
             // drawing.

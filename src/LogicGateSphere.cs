@@ -11,7 +11,7 @@ public class LogicGateSphere : MonoBehaviour
 
     private bool _frozen;
 
-    [HeaderAttribute("Activated")]
+    [Header("Activated")]
     [SerializeField] private InvisibleObject statue;
     [SerializeField] private ParticleSystem activatedParticles;
     /// <summary>
