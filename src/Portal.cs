@@ -21,23 +21,23 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
     [SerializeField] private bool alwaysRendering;
     [SerializeField] private Portal linkedPortal;
 
-    [HeaderAttribute("Visuals")]
+    [Header("Visuals")]
     [SerializeField] private Camera portalCam;
     [SerializeField] private Transform portalCenter;
     [SerializeField] private MeshRenderer screenBack;
     [SerializeField] private MeshRenderer screenFront;
     
-    [HeaderAttribute("Door Animation")]
+    [Header("Door Animation")]
     [SerializeField] private Transform doorHinge;
     [SerializeField] private Transform doorHingeRotated;
     [SerializeField] private float fadeTime = 0.5f;
     [SerializeField] private Animator doorAnim;
     
-    [HeaderAttribute("Sounds")]
+    [Header("Sounds")]
     [SerializeField] private AudioSource doorOpenSound;
     [SerializeField] private AudioSource doorCloseSound;
     
-    [HeaderAttribute("Advanced Settings")]
+    [Header("Advanced Settings")]
     public float nearClipOffset = 0.05f;
     public float nearClipLimit = 0.2f;
 
@@ -101,7 +101,7 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
         
         // Back when the player is behind the portal's forward axis, Front otherwise; a dot product
         // of exactly zero counts as Front.
-        PortalScreen screen = (PortalScreen) (Math.Sign(Vector3.Dot(other.transform.position - transform.position, transform.forward)) < 0 ? 0 : 1);
+        PortalScreen screen = Math.Sign(Vector3.Dot(other.transform.position - transform.position, transform.forward)) < 0 ? PortalScreen.Back : PortalScreen.Front;
 
         doorCloseSound.Stop();
         
@@ -131,8 +131,8 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
         // Here a sign of zero yields Front for both values, so screenDisable and screenEnable
         // differ only when the sign is nonzero.
         var sign = Math.Sign(Vector3.Dot(other.transform.position - transform.position, transform.forward));
-        PortalScreen screenDisable = (PortalScreen) (sign > 0 ? 0 : 1);
-        PortalScreen screenEnable = (PortalScreen) (sign < 0 ? 0 : 1);    // 1 positive front
+        PortalScreen screenDisable = sign > 0 ? PortalScreen.Back : PortalScreen.Front;
+        PortalScreen screenEnable = sign < 0 ? PortalScreen.Back : PortalScreen.Front;
         
         doorCloseSound.Play();
         
