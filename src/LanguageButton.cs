@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Localization.Settings;
 
 public class LanguageButton : MonoBehaviour
 {
@@ -8,8 +9,8 @@ public class LanguageButton : MonoBehaviour
     {
         // Starts from the selected locale's position. IndexOf gives -1 if it is absent, so Next
         // then picks index 0.
-        _currentLocale = UnityEngine.Localization.Settings.LocalizationSettings.AvailableLocales.Locales
-            .IndexOf(UnityEngine.Localization.Settings.LocalizationSettings.SelectedLocale);
+        _currentLocale = LocalizationSettings.AvailableLocales.Locales
+            .IndexOf(LocalizationSettings.SelectedLocale);
     }
 
     public void Next()
@@ -17,12 +18,12 @@ public class LanguageButton : MonoBehaviour
         _currentLocale++;
 
         // Wraps past the last locale back to the first.
-        if (_currentLocale >= UnityEngine.Localization.Settings.LocalizationSettings.AvailableLocales.Locales.Count)
+        if (_currentLocale >= LocalizationSettings.AvailableLocales.Locales.Count)
         {
             _currentLocale = 0;
         }
 
-        UnityEngine.Localization.Settings.LocalizationSettings.SelectedLocale = 
-            UnityEngine.Localization.Settings.LocalizationSettings.AvailableLocales.Locales[_currentLocale];
+        LocalizationSettings.SelectedLocale = 
+            LocalizationSettings.AvailableLocales.Locales[_currentLocale];
     }
 }
