@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Text.RegularExpressions;
 using RichTextSubstringHelper;
 using Lifty.DialogueSystem;
 using UnityEngine;
@@ -16,16 +17,16 @@ public class DialogueCharacterBubbleBase_RichText : DialogueCharacterBubbleBase
         var count = 0;
         var length = textData.Phrase.RichTextLength();
         var str = textData.Phrase;
-        var visibleText = System.Text.RegularExpressions.Regex.Replace(str, "<[^>]*>", "");
+        var visibleText = Regex.Replace(str, "<[^>]*>", "");
         textUI.text = "";
         while (count < length) {
             count++;
             textUI.text = str.RichTextSubString(count);
-            var cara = visibleText[count - 1];
+            var character = visibleText[count - 1];
             yield return new WaitForSeconds(printerDelay);
             // Commas and similar pause five delays extra; sentence ends pause ten.
-            if (",-:;".Contains(cara)) yield return new WaitForSeconds(printerDelay * 5);
-            if ("?.!".Contains(cara)) yield return new WaitForSeconds(printerDelay * 10);
+            if (",-:;".Contains(character)) yield return new WaitForSeconds(printerDelay * 5);
+            if ("?.!".Contains(character)) yield return new WaitForSeconds(printerDelay * 10);
         }
         yield return new WaitForSeconds(textData.PhraseTime);
         callback?.Invoke();

@@ -38,8 +38,8 @@ public class PlayerHandSway : MonoBehaviour
         transform.localRotation = Quaternion.Slerp(transform.localRotation, targetRotation, Time.deltaTime * smooth);
 
         // Crosshair offset is sway times 10 in local units, eased at half the hand speed.
-        var crossairSway = new Vector3(sway.y, sway.x, 0) * 10f;
-        var targetCrosshairPosition = initialCrosshairPosition + crossairSway;
+        var crosshairSway = new Vector3(sway.y, sway.x, 0) * 10f;
+        var targetCrosshairPosition = initialCrosshairPosition + crosshairSway;
 
         crosshair.localPosition = Vector3.Lerp(crosshair.localPosition,
             targetCrosshairPosition, Time.deltaTime * (smooth * 0.5f));
