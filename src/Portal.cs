@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using PrimeTween;
 using UnityEngine;
 using VContainer;
@@ -265,7 +266,7 @@ public class Portal : MonoBehaviour, ITriggerEnterHandler, ITriggerExitHandler
         _currentLinkedPortal = linkedPortal;
     }
     
-    public System.Threading.CancellationTokenSource CancellationToken { get; private set; } = new System.Threading.CancellationTokenSource();
+    public CancellationTokenSource CancellationToken { get; private set; } = new CancellationTokenSource();
     
     public bool IsVisible()
     {
